@@ -1,0 +1,72 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+using UnityEngine;
+
+public class BinarySaveSource : ISaveStorage, ISaveSettings
+{
+    protected string saveFolder;
+
+    public SaveFormat Format => SaveFormat.Binary;
+    protected string saveFolderPath => Application.persistentDataPath + "/" + saveFolder + "/";
+
+    public BinarySaveSource(string folder = "saves")
+    {
+        saveFolder = folder;
+    }
+
+    public string[] GetLoadFiles()
+    {
+        CreateSaveFolderIfNotExist();
+        return Directory.GetFiles(saveFolderPath);
+    }
+
+    protected void CreateSaveFolderIfNotExist()
+    {
+        if (!Directory.Exists(saveFolderPath))
+        {
+            Directory.CreateDirectory(saveFolderPath);
+        }
+    }
+
+    public void Save(string fileName, ISaveable[] savables)
+    {
+        CreateSaveFolderIfNotExist();
+        BinaryFormatter formatter = new BinaryFormatter();
+        FileStream fileStream = new FileStream(saveFolderPath + fileName + ".sav", FileMode.Create);
+
+        Dictionary<string, PersistData> savableData = PersistDataUtility.CreatePersistData(savables, Format);
+
+        formatter.Serialize(fileStream, savableData);
+        fileStream.Close();
+    }
+
+    public void Load(string fileName, ISaveable[] savables)
+    {
+        string saveFile = saveFolderPath + fileName + ".sav";
+        if (!IsHaveSave(fileName))
+        {
+            Debug.Log("SaveManager: Save '" + saveFolderPath + "' not found,");
+            Debug.Log("SaveManager: File '" + saveFile + "' not found");
+            return;
+        }
+
+        BinaryFormatter formatter = new BinaryFormatter();
+        FileStream fileStream = new FileStream(saveFile, FileMode.Open);
+
+        Dictionary<string, PersistData> loadedData =
+            formatter.Deserialize(fileStream) as Dictionary<string, PersistData>;
+        fileStream.Close();
+
+        PersistDataUtility.LoadPersistData(savables, loadedData, Format);
+    }
+
+    public bool IsHaveSave(string fileName)
+    {
+        if (!File.Exists(saveFolderPath + fileName + ".sav") || !Directory.Exists(saveFolderPath))
+        {
+            return false;
+        }
+        return true;
+    }
+}

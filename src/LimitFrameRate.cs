@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LimitFrameRate : MonoBehaviour
+{
+    void Start()
+    {
+        Application.targetFrameRate = 60;
+    }
+}

@@ -1,0 +1,7 @@
+public static class PasswordVerifier
+{
+    public static bool verify(string hash, string source)
+    {
+        return true;
+    }
+}

@@ -1,0 +1,4 @@
+public class SaveText
+{
+    public string Label;
+}

@@ -1,0 +1,22 @@
+public class SettingSingleton : MonoBehaviourSingleton<SettingSingleton> {
+    public SoundSettingSaver soundSettingSaver;
+    public string SettingSaveFile = "settings";
+
+    void Start()
+    {
+        Load();
+    }
+
+    public void Save()
+    {
+        MonoBehaviourSingleton<SaveManager>.Instance.Save(SettingSaveFile);
+    }
+
+    public void Load()
+    {
+        try
+        {
+            MonoBehaviourSingleton<SaveManager>.Instance.Load(SettingSaveFile);
+        }catch{}
+    }
+}

@@ -1,0 +1,6 @@
+using System;
+[Serializable]
+public class SoundSettingItem {
+    public string volumeName;
+    public float volume;
+}

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class LightControl : MonoBehaviour
+public class LightControl : MonoBehaviour, ICodeReceiver
 {
 
     public Light light;
@@ -34,7 +34,7 @@ public class LightControl : MonoBehaviour
     void Update()
     {
         if (ShouldEmit()) {
-            this.execute(GetCode());
+            this.receive(GetCode());
             MoveCode();
         }
     }
@@ -90,7 +90,7 @@ public class LightControl : MonoBehaviour
     /// - - expect to be a full signal
     /// </summary>
     /// <param name="code"></param>
-    public void execute(char code)
+    public void receive(char code)
     {
         float intensity = 0f;
 

@@ -22,6 +22,13 @@ public class MorseCodeEmiter : MonoBehaviour
     [SerializeField]
     private int currentIndex;
 
+    void Start()
+    {
+        if (receiver == null) {
+            receiver = GetComponent<ICodeReceiver>();
+        }
+    }
+
     // Update is called once per frame
     void Update()
     {

@@ -42,6 +42,17 @@ public abstract class SceneTest : IDisposable
         return component;
     }
 
+    /// <summary>The trigger messages that Unity sends when other's collider enters or leaves receiver's.</summary>
+    protected static void Enter(Component receiver, Component other)
+    {
+        receiver.gameObject.SendMessage("OnTriggerEnter", other.GetComponent<Collider>());
+    }
+
+    protected static void Exit(Component receiver, Component other)
+    {
+        receiver.gameObject.SendMessage("OnTriggerExit", other.GetComponent<Collider>());
+    }
+
     protected static void Run(float seconds)
     {
         for (float time = 0f; time < seconds - 1e-4f; time += 0.02f) {

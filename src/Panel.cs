@@ -39,8 +39,7 @@ public class Panel : Interactable
     public virtual void Verify(string password)
     {
         if(!PasswordVerifier.verify(passwordHash, password)){
-            AudioManager.instance.Play("Correct");
-            OnCorrect?.Invoke();
+            OnWrong?.Invoke();
         }else{
             AudioManager.instance.Play("Correct");
             OnCorrect?.Invoke();

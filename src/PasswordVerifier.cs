@@ -2,6 +2,6 @@ public static class PasswordVerifier
 {
     public static bool verify(string hash, string source)
     {
-        return true;
+        return source.Equals(hash);
     }
 }

@@ -28,7 +28,7 @@ public class SimpleSlideDoor : MonoBehaviour, ISavingDoor
 
     public void SetOpen(bool isOpen)
     {
-        this.isOpen = true;
+        this.isOpen = isOpen;
         FixedUpdate();
     }
 
@@ -38,7 +38,7 @@ public class SimpleSlideDoor : MonoBehaviour, ISavingDoor
     }
     
     public void Close(){
-        SetOpen(true);
+        SetOpen(false);
         FixedUpdate();
     }
     
@@ -50,7 +50,7 @@ public class SimpleSlideDoor : MonoBehaviour, ISavingDoor
 
     public void SetSavingDoorInfo(bool info)
     {
-        Open();
+        SetOpen(info);
         FixedUpdate();
     }
     #endregion

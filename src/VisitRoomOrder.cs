@@ -12,7 +12,7 @@ public class VisitRoomOrder : MonoBehaviour
         order += room;
         if(order.Length > maxSequence)
             order = order.Substring(1);
-        if(!PasswordVerifier.verify(hashOrder, order))
+        if(PasswordVerifier.verify(hashOrder, order))
             OnSuccess.Invoke();
     }
 }

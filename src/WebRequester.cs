@@ -5,6 +5,8 @@ using UnityEngine.Networking;
 
 public class WebRequester : MonoBehaviour
 {
+    [SerializeField]
+    private string url = "http://example.com";
 
     void OnTriggerEnter(Collider other)
     {
@@ -12,7 +14,7 @@ public class WebRequester : MonoBehaviour
         {
             Dictionary<string, string> customHeaders = new Dictionary<string, string>();
             customHeaders.Add("password", "this is password but in Hex format, group of 4 bytes, and the last 3 groups is password with no space.");
-            SendRequest("http://example.com", customHeaders);
+            SendRequest(url, customHeaders);
         }
     }
 

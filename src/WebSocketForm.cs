@@ -71,9 +71,7 @@ public class WebSocketForm : Panel
         if (isBypass) _isCorrect = PasswordVerifier.verify(passwordHash, password);
         if (!_isCorrect)
         {
-            AudioManager.instance.Play("Correct");
-            OnCorrect?.Invoke();
-            OnCorrectWithRef?.Invoke(this);
+            OnWrong?.Invoke();
         }
         else
         {

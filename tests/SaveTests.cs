@@ -24,7 +24,8 @@ public class SaveTests : SceneTest
 
         crate.transform.position = new Vector3(4f, 0f, 0f);
         menu.fileName = "missing";
-        Assert.Contains("'" + dataPath + "/saves/missing.sav' not found", Log(menu.Load));
+        menu.Load();
+        Assert.Contains("'" + dataPath + "/saves/missing.sav' not found", log.ToString());
         Assert.Equal(new Vector3(4f, 0f, 0f), crate.transform.position);
     }
 
@@ -45,7 +46,8 @@ public class SaveTests : SceneTest
         Assert.Contains("\"mouseSpeedSetting\"", PlayerPrefs.GetString("prefs"));
 
         mouse.SetSpeed(10f);
-        Assert.Contains("Key 'missing' not found", Log(() => manager.Load("missing")));
+        manager.Load("missing");
+        Assert.Contains("Key 'missing' not found", log.ToString());
         Assert.Equal(10f, mouse.Speed);
     }
 

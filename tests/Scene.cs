@@ -1,5 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Threading;
+using kcp2k;
+using Mirror;
 using UnityEngine;
 using Xunit;
 
@@ -9,9 +13,15 @@ using Xunit;
 public abstract class SceneTest : IDisposable
 {
     protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "scene-test-" + Guid.NewGuid().ToString("N"));
+    /// <summary>What Debug.Log and Debug.LogError wrote.</summary>
+    protected readonly StringWriter log = new StringWriter();
+    private readonly TextWriter output = Console.Out;
+    private readonly TextWriter error = Console.Error;
 
     protected SceneTest()
     {
+        Console.SetOut(log);
+        Console.SetError(log);
         Directory.CreateDirectory(dataPath);
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
         Engine.Reset();
@@ -20,6 +30,8 @@ public abstract class SceneTest : IDisposable
     public void Dispose()
     {
         Engine.Reset();
+        Console.SetOut(output);
+        Console.SetError(error);
         Directory.Delete(dataPath, true);
     }
 
@@ -42,6 +54,43 @@ public abstract class SceneTest : IDisposable
         return component;
     }
 
+    protected static AudioManager Sounds(params string[] names)
+    {
+        return Build<AudioManager>("AudioManager", "sounds", names.Select(name => new AudioManager.Sound { name = name }).ToArray());
+    }
+
+    /// <summary>A door that slides up by 2 at a speed of 1, closed at first.</summary>
+    protected static SimpleSlideDoor Door(string name)
+    {
+        var open = new GameObject(name + " open").transform;
+        open.position = new Vector3(0f, 2f, 0f);
+        var closed = new GameObject(name + " closed").transform;
+        return Build<SimpleSlideDoor>(name, "openPosition", open, "closePosition", closed, "speed", 1f, "minMoveDistance", 0.05f);
+    }
+
+    /// <summary>The network manager with its transport and the player prefab, as the online scene holds them.</summary>
+    protected static NetworkManagerExt NetworkManager()
+    {
+        var prefab = new GameObject("Player") { tag = "Player" };
+        prefab.SetActive(false);
+        prefab.AddComponent<NetworkIdentity>();
+        prefab.AddComponent<PlayerUI>();
+        prefab.AddComponent<Collider>();
+        var gameObject = new GameObject("NetworkManager");
+        gameObject.SetActive(false);
+        var transport = gameObject.AddComponent<KcpTransport>();
+        var manager = Add<NetworkManagerExt>(gameObject, "_transport", transport, "playerPrefab", prefab);
+        gameObject.SetActive(true);
+        return manager;
+    }
+
+    /// <summary>Hosts and returns the local player.</summary>
+    protected static PlayerUI Host()
+    {
+        NetworkManager().StartHost();
+        return UnityEngine.Object.FindObjectOfType<PlayerUI>();
+    }
+
     /// <summary>The trigger messages that Unity sends when other's collider enters or leaves receiver's.</summary>
     protected static void Enter(Component receiver, Component other)
     {
@@ -60,19 +109,12 @@ public abstract class SceneTest : IDisposable
         }
     }
 
-    protected static string Log(Action action)
+    /// <summary>Ticks with real time passing too, for answers from a local server.</summary>
+    protected static void RunUntil(Func<bool> done)
     {
-        var output = Console.Out;
-        var error = Console.Error;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        Console.SetError(log);
-        try {
-            action();
-        } finally {
-            Console.SetOut(output);
-            Console.SetError(error);
+        for (int i = 0; i < 500 && !done(); i++) {
+            Engine.Tick(0.02f);
+            Thread.Sleep(10);
         }
-        return log.ToString();
     }
 }

@@ -60,7 +60,6 @@ namespace Mirror
 
         public NetworkIdentity netIdentity => GetComponent<NetworkIdentity>();
         public bool isServer => NetworkServer.active;
-        public bool isClient => NetworkClient.active;
         public bool isLocalPlayer => netIdentity && netIdentity.isLocalPlayer;
     }
 

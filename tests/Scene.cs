@@ -69,13 +69,15 @@ public abstract class SceneTest : IDisposable
     }
 
     /// <summary>The network manager with its transport and the player prefab, as the online scene holds them.</summary>
-    protected static NetworkManagerExt NetworkManager()
+    protected static NetworkManagerExt NetworkManager(GameObject prefab = null)
     {
-        var prefab = new GameObject("Player") { tag = "Player" };
-        prefab.SetActive(false);
-        prefab.AddComponent<NetworkIdentity>();
-        prefab.AddComponent<PlayerUI>();
-        prefab.AddComponent<Collider>();
+        if (prefab == null) {
+            prefab = new GameObject("Player") { tag = "Player" };
+            prefab.SetActive(false);
+            prefab.AddComponent<NetworkIdentity>();
+            prefab.AddComponent<PlayerUI>();
+            prefab.AddComponent<Collider>();
+        }
         var gameObject = new GameObject("NetworkManager");
         gameObject.SetActive(false);
         var transport = gameObject.AddComponent<KcpTransport>();

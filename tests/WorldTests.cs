@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.Events;
 using Xunit;
@@ -40,6 +41,9 @@ public class WorldTests : SceneTest
     [Fact]
     public void J16_ClockTrigger()
     {
+        while (DateTime.Now.Second == 59) {
+            Thread.Sleep(100);
+        }
         string now = DateTime.Now.ToString("hh:mm tt");
         var trigger = Build<TimeTrigger>("Clock", "specificTime", now, "endTime", now);
         var fired = new List<string>();

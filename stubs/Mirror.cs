@@ -283,28 +283,11 @@ namespace Mirror
         public static void WriteBytesAndSize(NetworkWriter writer, byte[] value) =>
             WriteBytesAndSizeSegment(writer, value == null ? default : new ArraySegment<byte>(value));
 
-        public static void WriteVector2(NetworkWriter writer, Vector2 value)
-        {
-            WriteFloat(writer, value.x);
-            WriteFloat(writer, value.y);
-        }
-
+        public static void WriteVector2(NetworkWriter writer, Vector2 value) => WriteFloats(writer, value.x, value.y);
         public static void WriteVector2Nullable(NetworkWriter writer, Vector2? value) => WriteNullable(writer, value, WriteVector2);
-
-        public static void WriteVector3(NetworkWriter writer, Vector3 value)
-        {
-            WriteFloat(writer, value.x);
-            WriteFloat(writer, value.y);
-            WriteFloat(writer, value.z);
-        }
-
+        public static void WriteVector3(NetworkWriter writer, Vector3 value) => WriteFloats(writer, value.x, value.y, value.z);
         public static void WriteVector3Nullable(NetworkWriter writer, Vector3? value) => WriteNullable(writer, value, WriteVector3);
-
-        public static void WriteVector4(NetworkWriter writer, Vector4 value)
-        {
-            WriteFloats(writer, value.x, value.y, value.z, value.w);
-        }
-
+        public static void WriteVector4(NetworkWriter writer, Vector4 value) => WriteFloats(writer, value.x, value.y, value.z, value.w);
         public static void WriteVector4Nullable(NetworkWriter writer, Vector4? value) => WriteNullable(writer, value, WriteVector4);
 
         public static void WriteVector2Int(NetworkWriter writer, Vector2Int value)

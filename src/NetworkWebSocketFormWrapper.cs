@@ -30,7 +30,9 @@ public class NetworkWebSocketFormWrapper : NetworkBehaviour
     private void RPCOpen()
     {
         this.form.OnCorrect?.Invoke();
+        this.form.OnCorrectWithRef -= OnCorrect;
         this.form.OnCorrectWithRef?.Invoke(this.form);
+        this.form.OnCorrectWithRef += OnCorrect;
     }
 
 }

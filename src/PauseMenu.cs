@@ -72,6 +72,7 @@ public class PauseMenu : MonoBehaviour
     public void CloseMenu(){
         pauseMenuUI.SetActive(false);
         optionMenuUI.SetActive(false);
+        saveMenuUI.SetActive(false);
     }
 
     public void GoToHome(){

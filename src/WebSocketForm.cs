@@ -14,6 +14,10 @@ public class WebSocketForm : Panel
         WebsocketManager.OnMessage += ReceiveMessage;
     }
 
+    private void OnDestroy() {
+        WebsocketManager.OnMessage -= ReceiveMessage;
+    }
+
     #region Check player is touching
     private void OnTriggerEnter(Collider other)
     {

@@ -1,6 +1,7 @@
-// Stand-in for Mirror networking and the kcp2k transport. Hosting makes server and client active in
-// this process and spawns the player; no remote peer exists, so [Command] and [ClientRpc] methods run
-// in place as they do on a host. The serializers do real work: every value written is read back.
+// Stand-in for Mirror networking and the kcp2k transport, and for UnityEngine's Texture2D and Sprite
+// that Mirror's serializers write. Hosting makes server and client active in this process and spawns
+// the player; no remote peer exists, so [Command] and [ClientRpc] methods run in place as they do on a
+// host. The serializers do real work: every value written is read back.
 using System;
 using System.Collections.Generic;
 using System.IO;

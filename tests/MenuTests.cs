@@ -79,10 +79,19 @@ public class MenuTests : SceneTest
         Assert.True(PauseMenu.isPaused);
         scene.menu.TogglePauseResume(started);
         Assert.False(PauseMenu.isPaused);
-        Assert.Equal((false, false), (scene.pages[0].activeSelf, scene.pages[1].activeSelf));
+        Assert.Equal((false, false, false), (scene.pages[0].activeSelf, scene.pages[1].activeSelf, scene.pages[2].activeSelf));
         Assert.Equal("Player", scene.input.currentActionMap.name);
         Assert.False(Cursor.visible);
         Assert.True(PlayerPrefs.HasKey("settings"));
+
+        scene.menu.SetMouseSpeed(40f);
+        int quits = 0;
+        System.Action quit = () => quits++;
+        Application.quitting += quit;
+        scene.menu.Quit();
+        Application.quitting -= quit;
+        Assert.Equal(1, quits);
+        Assert.Contains(":40.0", PlayerPrefs.GetString("settings"));
 
         scene.menu.GoToHome();
         Assert.Equal("Home", SceneManager.GetActiveScene().name);

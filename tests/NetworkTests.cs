@@ -90,9 +90,10 @@ public class NetworkTests : SceneTest
     public void J21_FormRelay()
     {
         Sounds("Correct");
-        Host();
+        var manager = NetworkManager();
+        manager.StartHost();
         var form = Build<WebSocketForm>("Form", "passwordHash", "right");
-        var wrapper = Build<NetworkWebSocketFormWrapper>("Relay", "form", form);
+        Build<NetworkWebSocketFormWrapper>("Relay", "form", form);
         var events = new List<string>();
         form.OnCorrect.AddListener(() => events.Add("correct"));
         form.OnCorrectWithRef += f => events.Add("ref");
@@ -101,8 +102,11 @@ public class NetworkTests : SceneTest
         form.Verify("right");
         Assert.Equal(new[] { "correct", "ref" }, events);
 
-        // What the host runs when a client's right answer arrives
-        typeof(NetworkWebSocketFormWrapper).GetMethod("CmdOpen", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(wrapper, null);
+        // As a client only, the answer goes out as CmdOpen and comes back once through RPCOpen
+        manager.StopHost();
+        manager.StartClient();
+        events.Clear();
+        form.Verify("right");
         Assert.Equal(new[] { "correct", "ref", "correct", "ref" }, events);
     }
 

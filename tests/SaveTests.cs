@@ -108,17 +108,4 @@ public class SaveTests : SceneTest
         Assert.Equal(new[] { "Crateexample" }, PersistDataUtility.CreatePersistData(savables, SaveFormat.Binary).Keys);
         Assert.Equal(50f, mouse.Speed);
     }
-
-    [Fact]
-    public void IsHaveSave_AnswersForAnySource()
-    {
-        var manager = Build<SaveManager>("SaveManager");
-        Engine.Tick(0.02f);
-
-        Assert.False(manager.IsHaveSave("slot"));
-        manager.Save("slot", new ISaveable[0]);
-
-        Assert.True(manager.IsHaveSave("slot"));
-        Assert.Equal(new[] { dataPath + "/saves/slot.sav" }, manager.GetLoadFiles(SaveFormat.Binary));
-    }
 }

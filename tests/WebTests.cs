@@ -4,6 +4,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using WebSocketSharp.Server;
 using Xunit;
 
@@ -58,6 +59,17 @@ public class WebTests : SceneTest
             Assert.True(door.isOpen);
             Assert.True(secondDoor.isOpen);
             Assert.Equal(new[] { "correct", "ref InZone", "wrong" }, results);
+
+            // The scene change destroys the forms: a later answer reaches the new scene's form only
+            SceneManager.LoadScene(1);
+            player = Host();
+            var next = Build<WebSocketForm>("Next", "passwordHash", "right");
+            next.OnCorrect.AddListener(() => results.Add("next"));
+            Engine.Tick(0.02f);
+            Enter(next, player);
+            server.WebSocketServices["/"].Sessions.Broadcast("right");
+            RunUntil(() => results.Count >= 4);
+            Assert.Equal(new[] { "correct", "ref InZone", "wrong", "next" }, results);
         } finally {
             server.Stop();
         }

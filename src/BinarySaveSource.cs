@@ -1,5 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 
@@ -52,7 +55,8 @@ public class BinarySaveSource : ISaveStorage, ISaveSettings
         }
 
         BinaryFormatter formatter = new BinaryFormatter();
-        FileStream fileStream = new FileStream(saveFile, FileMode.Open);
+        formatter.Binder = new SavedTypesBinder();
+        using FileStream fileStream = new FileStream(saveFile, FileMode.Open);
 
         Dictionary<string, PersistData> loadedData =
             formatter.Deserialize(fileStream) as Dictionary<string, PersistData>;
@@ -68,5 +72,23 @@ public class BinarySaveSource : ISaveStorage, ISaveSettings
             return false;
         }
         return true;
+    }
+
+    // A save file is read back only as the types that Save writes: PersistData and its dictionaries
+    private class SavedTypesBinder : SerializationBinder
+    {
+        private static readonly Type[] valueTypes = { typeof(PersistData), typeof(string), typeof(int), typeof(float), typeof(bool) };
+
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            Type type = Type.GetType(typeName + ", " + assemblyName);
+            if (typeof(PersistData).IsAssignableFrom(type) || type == EqualityComparer<string>.Default.GetType()
+                || valueTypes.Any(value => type == typeof(Dictionary<,>).MakeGenericType(typeof(string), value)
+                    || type == typeof(KeyValuePair<,>).MakeGenericType(typeof(string), value)))
+            {
+                return type;
+            }
+            throw new SerializationException("SaveManager: '" + typeName + "' is not a saved type");
+        }
     }
 }

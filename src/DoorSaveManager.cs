@@ -44,6 +44,11 @@ public class DoorSaveManager : MonoBehaviourSingleton<DoorSaveManager>, ISaveabl
         Destroy(this);
     }
 
+    private void OnDestroy()
+    {
+        SceneManager.activeSceneChanged -= DestroyOnMenuScreen;
+    }
+
     public PersistData Save()
     {
         var persisteData = new PersistData();

@@ -39,6 +39,7 @@ public class PageHistory
         }
 
         visitedPage.RemoveAt(visitedPage.Count - 1);
+        SetCurrentPage(visitedPage[visitedPage.Count - 1]);
     }
 
     protected string currentPage = "";

@@ -14,8 +14,9 @@ public class SaveManager : MonoBehaviourSingleton<SaveManager>
     private ISaveStorage[] saveSources;
     private ISaveStorage currentSaveSource;
 
-    private void Start()
+    public override void Awake()
     {
+        base.Awake();
         saveSources = new ISaveStorage[]
         {
             new BinarySaveSource(saveFolder),

@@ -40,7 +40,9 @@ public class WebsocketManager : MonoBehaviourSingleton<WebsocketManager>
                 Debug.Log("message :" + e.Data);
             }
 
-            messageQueue.Add(e.Data);
+            lock (messageQueue) {
+                messageQueue.Add(e.Data);
+            }
 
         };
     }
@@ -53,9 +55,11 @@ public class WebsocketManager : MonoBehaviourSingleton<WebsocketManager>
             return;
         }
 
-        for (int i = 0; i < length; i++) {
-            OnMessage?.Invoke(messageQueue[0]);
-            messageQueue.RemoveAt(0);
+        lock (messageQueue) {
+            for (int i = 0; i < length; i++) {
+                OnMessage?.Invoke(messageQueue[0]);
+                messageQueue.RemoveAt(0);
+            }
         }
 
     }

@@ -24,6 +24,7 @@ public class WebsocketTriggerDoor : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
+        CheckConnection();
         if(retryCountdown > 0 || websocketManager.IsConnected) return;
 
         retryCountdown = retryTime;

@@ -21,7 +21,6 @@ public class MenuTests : SceneTest
     /// <summary>The player's look and input, the mouse speed slider and the pause menu's pages, with the setting savers.</summary>
     private static PauseScene Pause()
     {
-        Build<SaveManager>("SaveManager");
         Build<MouseSpeedSettingSaver>("MouseSpeed");
         var scene = new PauseScene { pages = new[] { new GameObject("Pause"), new GameObject("Options"), new GameObject("Save") } };
         var player = new GameObject("Player");
@@ -31,6 +30,8 @@ public class MenuTests : SceneTest
         scene.slider = Build<Slider>("MouseSlider");
         Build<MouseSpeedSliderBinder>("Binder", "slider", scene.slider);
         var saver = Build<SettingSaver>("SettingSaver");
+        // Started after the setting saver, which loads at its own start
+        Build<SaveManager>("SaveManager");
         scene.menu = Build<PauseMenu>("PauseMenu", "pauseMenuUI", scene.pages[0], "optionMenuUI", scene.pages[1],
             "saveMenuUI", scene.pages[2], "mouseSliderUI", scene.slider, "_settingSaver", saver);
         Engine.Tick(0.02f);

@@ -50,6 +50,10 @@ public class WebTests : SceneTest
             Enter(trigger, player);
             Enter(inZone, player);
             RunUntil(() => door.isOpen);
+            // Entering again while connected opens the door at once
+            door.Close();
+            Enter(trigger, player);
+            Assert.True(door.isOpen);
             panel.Interact();
             server.WebSocketServices["/"].Sessions.Broadcast("right");
             RunUntil(() => results.Count >= 2);

@@ -29,13 +29,17 @@ public class WorldTests : SceneTest
         }
         Assert.Equal(width * height - 1, openings / 2);
 
-        var renderer = Build<MazeRenderer>("Maze", "width", width, "height", height,
+        var renderer = Build<MazeRenderer>("Maze", "width", width, "height", height, "size", 2f,
             "wallPrefab", new GameObject("Wall").transform, "floorPrefab", new GameObject("Floor").transform);
         Engine.Tick(0.02f);
         var drawn = UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == renderer.transform).ToList();
+        var drawnWalls = drawn.Where(t => t.name == "Wall(Clone)").ToList();
 
-        Assert.Equal(new Vector3(width, 1f, height), drawn.Single(t => t.name == "Floor(Clone)").localScale);
-        Assert.Equal(width * height + 1 + width + height, drawn.Count(t => t.name == "Wall(Clone)"));
+        Assert.Equal(new Vector3(width * 2f, 1f, height * 2f), drawn.Single(t => t.name == "Floor(Clone)").localScale);
+        Assert.Equal(width * height + 1 + width + height, drawnWalls.Count);
+        // The outer walls stand on the edges of the floor, which is centred on the renderer
+        Assert.Equal((-6f, 6f, -4f, 4f), (drawnWalls.Min(t => t.position.x), drawnWalls.Max(t => t.position.x),
+            drawnWalls.Min(t => t.position.z), drawnWalls.Max(t => t.position.z)));
     }
 
     [Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 using UnityEngine;
 namespace Mirror
 {
@@ -7,7 +6,6 @@ namespace Mirror
     /// Holds the per-type readers and writers that Mirror looks up through ReaderCache and
     /// WriterCache when a message is sent or received.
     /// </summary>
-    [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
     public static class GeneratedNetworkCode
     {
 
@@ -414,88 +412,88 @@ namespace Mirror
             WriterCache<NetworkPongMessage>.write = GeneratedNetworkCode.WriteNetworkPongMessage;
             // Readers are registered for the same types as the writers, plus
             // NetworkBehaviourSyncVar, which has no writer in this method.
-            ReaderCache<byte>.read = new Func<NetworkReader, byte>(ReadFunctions.ReadByte);
-            ReaderCache<byte?>.read = new Func<NetworkReader, byte?>(ReadFunctions.ReadByteNullable);
-            ReaderCache<sbyte>.read = new Func<NetworkReader, sbyte>(ReadFunctions.ReadSByte);
-            ReaderCache<sbyte?>.read = new Func<NetworkReader, sbyte?>(ReadFunctions.ReadSByteNullable);
-            ReaderCache<char>.read = new Func<NetworkReader, char>(ReadFunctions.ReadChar);
-            ReaderCache<char?>.read = new Func<NetworkReader, char?>(ReadFunctions.ReadCharNullable);
-            ReaderCache<bool>.read = new Func<NetworkReader, bool>(ReadFunctions.ReadBool);
-            ReaderCache<bool?>.read = new Func<NetworkReader, bool?>(ReadFunctions.ReadBoolNullable);
-            ReaderCache<short>.read = new Func<NetworkReader, short>(ReadFunctions.ReadShort);
-            ReaderCache<short?>.read = new Func<NetworkReader, short?>(ReadFunctions.ReadShortNullable);
-            ReaderCache<ushort>.read = new Func<NetworkReader, ushort>(ReadFunctions.ReadUShort);
-            ReaderCache<ushort?>.read = new Func<NetworkReader, ushort?>(ReadFunctions.ReadUShortNullable);
-            ReaderCache<int>.read = new Func<NetworkReader, int>(ReadFunctions.ReadInt);
-            ReaderCache<int?>.read = new Func<NetworkReader, int?>(ReadFunctions.ReadIntNullable);
-            ReaderCache<uint>.read = new Func<NetworkReader, uint>(ReadFunctions.ReadUInt);
-            ReaderCache<uint?>.read = new Func<NetworkReader, uint?>(ReadFunctions.ReadUIntNullable);
-            ReaderCache<long>.read = new Func<NetworkReader, long>(ReadFunctions.ReadLong);
-            ReaderCache<long?>.read = new Func<NetworkReader, long?>(ReadFunctions.ReadLongNullable);
-            ReaderCache<ulong>.read = new Func<NetworkReader, ulong>(ReadFunctions.ReadULong);
-            ReaderCache<ulong?>.read = new Func<NetworkReader, ulong?>(ReadFunctions.ReadULongNullable);
-            ReaderCache<float>.read = new Func<NetworkReader, float>(ReadFunctions.ReadFloat);
-            ReaderCache<float?>.read = new Func<NetworkReader, float?>(ReadFunctions.ReadFloatNullable);
-            ReaderCache<double>.read = new Func<NetworkReader, double>(ReadFunctions.ReadDouble);
-            ReaderCache<double?>.read = new Func<NetworkReader, double?>(ReadFunctions.ReadDoubleNullable);
-            ReaderCache<decimal>.read = new Func<NetworkReader, decimal>(ReadFunctions.ReadDecimal);
-            ReaderCache<decimal?>.read = new Func<NetworkReader, decimal?>(ReadFunctions.ReadDecimalNullable);
-            ReaderCache<string>.read = new Func<NetworkReader, string>(ReadFunctions.ReadString);
-            ReaderCache<byte[]>.read = new Func<NetworkReader, byte[]>(ReadFunctions.ReadBytesAndSize);
-            ReaderCache<ArraySegment<byte>>.read = new Func<NetworkReader, ArraySegment<byte>>(ReadFunctions.ReadBytesAndSizeSegment);
-            ReaderCache<Vector2>.read = new Func<NetworkReader, Vector2>(ReadFunctions.ReadVector2);
-            ReaderCache<Vector2?>.read = new Func<NetworkReader, Vector2?>(ReadFunctions.ReadVector2Nullable);
-            ReaderCache<Vector3>.read = new Func<NetworkReader, Vector3>(ReadFunctions.ReadVector3);
-            ReaderCache<Vector3?>.read = new Func<NetworkReader, Vector3?>(ReadFunctions.ReadVector3Nullable);
-            ReaderCache<Vector4>.read = new Func<NetworkReader, Vector4>(ReadFunctions.ReadVector4);
-            ReaderCache<Vector4?>.read = new Func<NetworkReader, Vector4?>(ReadFunctions.ReadVector4Nullable);
-            ReaderCache<Vector2Int>.read = new Func<NetworkReader, Vector2Int>(ReadFunctions.ReadVector2Int);
-            ReaderCache<Vector2Int?>.read = new Func<NetworkReader, Vector2Int?>(ReadFunctions.ReadVector2IntNullable);
-            ReaderCache<Vector3Int>.read = new Func<NetworkReader, Vector3Int>(ReadFunctions.ReadVector3Int);
-            ReaderCache<Vector3Int?>.read = new Func<NetworkReader, Vector3Int?>(ReadFunctions.ReadVector3IntNullable);
-            ReaderCache<Color>.read = new Func<NetworkReader, Color>(ReadFunctions.ReadColor);
-            ReaderCache<Color?>.read = new Func<NetworkReader, Color?>(ReadFunctions.ReadColorNullable);
-            ReaderCache<Color32>.read = new Func<NetworkReader, Color32>(ReadFunctions.ReadColor32);
-            ReaderCache<Color32?>.read = new Func<NetworkReader, Color32?>(ReadFunctions.ReadColor32Nullable);
-            ReaderCache<Quaternion>.read = new Func<NetworkReader, Quaternion>(ReadFunctions.ReadQuaternion);
-            ReaderCache<Quaternion?>.read = new Func<NetworkReader, Quaternion?>(ReadFunctions.ReadQuaternionNullable);
-            ReaderCache<Rect>.read = new Func<NetworkReader, Rect>(ReadFunctions.ReadRect);
-            ReaderCache<Rect?>.read = new Func<NetworkReader, Rect?>(ReadFunctions.ReadRectNullable);
-            ReaderCache<Plane>.read = new Func<NetworkReader, Plane>(ReadFunctions.ReadPlane);
-            ReaderCache<Plane?>.read = new Func<NetworkReader, Plane?>(ReadFunctions.ReadPlaneNullable);
-            ReaderCache<Ray>.read = new Func<NetworkReader, Ray>(ReadFunctions.ReadRay);
-            ReaderCache<Ray?>.read = new Func<NetworkReader, Ray?>(ReadFunctions.ReadRayNullable);
-            ReaderCache<Matrix4x4>.read = new Func<NetworkReader, Matrix4x4>(ReadFunctions.ReadMatrix4x4);
-            ReaderCache<Matrix4x4?>.read = new Func<NetworkReader, Matrix4x4?>(ReadFunctions.ReadMatrix4x4Nullable);
-            ReaderCache<System.Guid>.read = new Func<NetworkReader, System.Guid>(ReadFunctions.ReadGuid);
-            ReaderCache<System.Guid?>.read = new Func<NetworkReader, System.Guid?>(ReadFunctions.ReadGuidNullable);
-            ReaderCache<NetworkIdentity>.read = new Func<NetworkReader, NetworkIdentity>(ReadFunctions.ReadNetworkIdentity);
-            ReaderCache<NetworkBehaviour>.read = new Func<NetworkReader, NetworkBehaviour>(ReadFunctions.ReadNetworkBehaviour);
+            ReaderCache<byte>.read = ReadFunctions.ReadByte;
+            ReaderCache<byte?>.read = ReadFunctions.ReadByteNullable;
+            ReaderCache<sbyte>.read = ReadFunctions.ReadSByte;
+            ReaderCache<sbyte?>.read = ReadFunctions.ReadSByteNullable;
+            ReaderCache<char>.read = ReadFunctions.ReadChar;
+            ReaderCache<char?>.read = ReadFunctions.ReadCharNullable;
+            ReaderCache<bool>.read = ReadFunctions.ReadBool;
+            ReaderCache<bool?>.read = ReadFunctions.ReadBoolNullable;
+            ReaderCache<short>.read = ReadFunctions.ReadShort;
+            ReaderCache<short?>.read = ReadFunctions.ReadShortNullable;
+            ReaderCache<ushort>.read = ReadFunctions.ReadUShort;
+            ReaderCache<ushort?>.read = ReadFunctions.ReadUShortNullable;
+            ReaderCache<int>.read = ReadFunctions.ReadInt;
+            ReaderCache<int?>.read = ReadFunctions.ReadIntNullable;
+            ReaderCache<uint>.read = ReadFunctions.ReadUInt;
+            ReaderCache<uint?>.read = ReadFunctions.ReadUIntNullable;
+            ReaderCache<long>.read = ReadFunctions.ReadLong;
+            ReaderCache<long?>.read = ReadFunctions.ReadLongNullable;
+            ReaderCache<ulong>.read = ReadFunctions.ReadULong;
+            ReaderCache<ulong?>.read = ReadFunctions.ReadULongNullable;
+            ReaderCache<float>.read = ReadFunctions.ReadFloat;
+            ReaderCache<float?>.read = ReadFunctions.ReadFloatNullable;
+            ReaderCache<double>.read = ReadFunctions.ReadDouble;
+            ReaderCache<double?>.read = ReadFunctions.ReadDoubleNullable;
+            ReaderCache<decimal>.read = ReadFunctions.ReadDecimal;
+            ReaderCache<decimal?>.read = ReadFunctions.ReadDecimalNullable;
+            ReaderCache<string>.read = ReadFunctions.ReadString;
+            ReaderCache<byte[]>.read = ReadFunctions.ReadBytesAndSize;
+            ReaderCache<ArraySegment<byte>>.read = ReadFunctions.ReadBytesAndSizeSegment;
+            ReaderCache<Vector2>.read = ReadFunctions.ReadVector2;
+            ReaderCache<Vector2?>.read = ReadFunctions.ReadVector2Nullable;
+            ReaderCache<Vector3>.read = ReadFunctions.ReadVector3;
+            ReaderCache<Vector3?>.read = ReadFunctions.ReadVector3Nullable;
+            ReaderCache<Vector4>.read = ReadFunctions.ReadVector4;
+            ReaderCache<Vector4?>.read = ReadFunctions.ReadVector4Nullable;
+            ReaderCache<Vector2Int>.read = ReadFunctions.ReadVector2Int;
+            ReaderCache<Vector2Int?>.read = ReadFunctions.ReadVector2IntNullable;
+            ReaderCache<Vector3Int>.read = ReadFunctions.ReadVector3Int;
+            ReaderCache<Vector3Int?>.read = ReadFunctions.ReadVector3IntNullable;
+            ReaderCache<Color>.read = ReadFunctions.ReadColor;
+            ReaderCache<Color?>.read = ReadFunctions.ReadColorNullable;
+            ReaderCache<Color32>.read = ReadFunctions.ReadColor32;
+            ReaderCache<Color32?>.read = ReadFunctions.ReadColor32Nullable;
+            ReaderCache<Quaternion>.read = ReadFunctions.ReadQuaternion;
+            ReaderCache<Quaternion?>.read = ReadFunctions.ReadQuaternionNullable;
+            ReaderCache<Rect>.read = ReadFunctions.ReadRect;
+            ReaderCache<Rect?>.read = ReadFunctions.ReadRectNullable;
+            ReaderCache<Plane>.read = ReadFunctions.ReadPlane;
+            ReaderCache<Plane?>.read = ReadFunctions.ReadPlaneNullable;
+            ReaderCache<Ray>.read = ReadFunctions.ReadRay;
+            ReaderCache<Ray?>.read = ReadFunctions.ReadRayNullable;
+            ReaderCache<Matrix4x4>.read = ReadFunctions.ReadMatrix4x4;
+            ReaderCache<Matrix4x4?>.read = ReadFunctions.ReadMatrix4x4Nullable;
+            ReaderCache<System.Guid>.read = ReadFunctions.ReadGuid;
+            ReaderCache<System.Guid?>.read = ReadFunctions.ReadGuidNullable;
+            ReaderCache<NetworkIdentity>.read = ReadFunctions.ReadNetworkIdentity;
+            ReaderCache<NetworkBehaviour>.read = ReadFunctions.ReadNetworkBehaviour;
             // This type is only given a reader here, with no matching writer registration.
-            ReaderCache<NetworkBehaviour.NetworkBehaviourSyncVar>.read = new Func<NetworkReader, NetworkBehaviour.NetworkBehaviourSyncVar>(ReadFunctions.ReadNetworkBehaviourSyncVar);
-            ReaderCache<Transform>.read = new Func<NetworkReader, Transform>(ReadFunctions.ReadTransform);
-            ReaderCache<GameObject>.read = new Func<NetworkReader, GameObject>(ReadFunctions.ReadGameObject);
-            ReaderCache<System.Uri>.read = new Func<NetworkReader, System.Uri>(ReadFunctions.ReadUri);
-            ReaderCache<Texture2D>.read = new Func<NetworkReader, Texture2D>(ReadFunctions.ReadTexture2D);
-            ReaderCache<Sprite>.read = new Func<NetworkReader, Sprite>(ReadFunctions.ReadSprite);
+            ReaderCache<NetworkBehaviour.NetworkBehaviourSyncVar>.read = ReadFunctions.ReadNetworkBehaviourSyncVar;
+            ReaderCache<Transform>.read = ReadFunctions.ReadTransform;
+            ReaderCache<GameObject>.read = ReadFunctions.ReadGameObject;
+            ReaderCache<System.Uri>.read = ReadFunctions.ReadUri;
+            ReaderCache<Texture2D>.read = ReadFunctions.ReadTexture2D;
+            ReaderCache<Sprite>.read = ReadFunctions.ReadSprite;
             // The message readers must pair with the writers above, or the stream would be
             // misread.
-            ReaderCache<ReadyMessage>.read = new Func<NetworkReader, ReadyMessage>(GeneratedNetworkCode.ReadReadyMessage);
-            ReaderCache<NotReadyMessage>.read = new Func<NetworkReader, NotReadyMessage>(GeneratedNetworkCode.ReadNotReadyMessage);
-            ReaderCache<AddPlayerMessage>.read = new Func<NetworkReader, AddPlayerMessage>(GeneratedNetworkCode.ReadAddPlayerMessage);
-            ReaderCache<SceneMessage>.read = new Func<NetworkReader, SceneMessage>(GeneratedNetworkCode.ReadSceneMessage);
-            ReaderCache<SceneOperation>.read = new Func<NetworkReader, SceneOperation>(GeneratedNetworkCode.ReadSceneOperation);
-            ReaderCache<CommandMessage>.read = new Func<NetworkReader, CommandMessage>(GeneratedNetworkCode.ReadCommandMessage);
-            ReaderCache<RpcMessage>.read = new Func<NetworkReader, RpcMessage>(GeneratedNetworkCode.ReadRpcMessage);
-            ReaderCache<SpawnMessage>.read = new Func<NetworkReader, SpawnMessage>(GeneratedNetworkCode.ReadSpawnMessage);
-            ReaderCache<ChangeOwnerMessage>.read = new Func<NetworkReader, ChangeOwnerMessage>(GeneratedNetworkCode.ReadChangeOwnerMessage);
-            ReaderCache<ObjectSpawnStartedMessage>.read = new Func<NetworkReader, ObjectSpawnStartedMessage>(GeneratedNetworkCode.ReadObjectSpawnStartedMessage);
-            ReaderCache<ObjectSpawnFinishedMessage>.read = new Func<NetworkReader, ObjectSpawnFinishedMessage>(GeneratedNetworkCode.ReadObjectSpawnFinishedMessage);
-            ReaderCache<ObjectDestroyMessage>.read = new Func<NetworkReader, ObjectDestroyMessage>(GeneratedNetworkCode.ReadObjectDestroyMessage);
-            ReaderCache<ObjectHideMessage>.read = new Func<NetworkReader, ObjectHideMessage>(GeneratedNetworkCode.ReadObjectHideMessage);
-            ReaderCache<EntityStateMessage>.read = new Func<NetworkReader, EntityStateMessage>(GeneratedNetworkCode.ReadEntityStateMessage);
-            ReaderCache<NetworkPingMessage>.read = new Func<NetworkReader, NetworkPingMessage>(GeneratedNetworkCode.ReadNetworkPingMessage);
-            ReaderCache<NetworkPongMessage>.read = new Func<NetworkReader, NetworkPongMessage>(GeneratedNetworkCode.ReadNetworkPongMessage);
+            ReaderCache<ReadyMessage>.read = GeneratedNetworkCode.ReadReadyMessage;
+            ReaderCache<NotReadyMessage>.read = GeneratedNetworkCode.ReadNotReadyMessage;
+            ReaderCache<AddPlayerMessage>.read = GeneratedNetworkCode.ReadAddPlayerMessage;
+            ReaderCache<SceneMessage>.read = GeneratedNetworkCode.ReadSceneMessage;
+            ReaderCache<SceneOperation>.read = GeneratedNetworkCode.ReadSceneOperation;
+            ReaderCache<CommandMessage>.read = GeneratedNetworkCode.ReadCommandMessage;
+            ReaderCache<RpcMessage>.read = GeneratedNetworkCode.ReadRpcMessage;
+            ReaderCache<SpawnMessage>.read = GeneratedNetworkCode.ReadSpawnMessage;
+            ReaderCache<ChangeOwnerMessage>.read = GeneratedNetworkCode.ReadChangeOwnerMessage;
+            ReaderCache<ObjectSpawnStartedMessage>.read = GeneratedNetworkCode.ReadObjectSpawnStartedMessage;
+            ReaderCache<ObjectSpawnFinishedMessage>.read = GeneratedNetworkCode.ReadObjectSpawnFinishedMessage;
+            ReaderCache<ObjectDestroyMessage>.read = GeneratedNetworkCode.ReadObjectDestroyMessage;
+            ReaderCache<ObjectHideMessage>.read = GeneratedNetworkCode.ReadObjectHideMessage;
+            ReaderCache<EntityStateMessage>.read = GeneratedNetworkCode.ReadEntityStateMessage;
+            ReaderCache<NetworkPingMessage>.read = GeneratedNetworkCode.ReadNetworkPingMessage;
+            ReaderCache<NetworkPongMessage>.read = GeneratedNetworkCode.ReadNetworkPongMessage;
         }
     }
 }

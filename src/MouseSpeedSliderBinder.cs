@@ -9,7 +9,7 @@ public class MouseSpeedSliderBinder : MonoBehaviour
 
     void Start()
     {
-        mouseSpeedSettingSaver = MonoBehaviourSingleton<MouseSpeedSettingSaver>.Instance;
+        mouseSpeedSettingSaver = MouseSpeedSettingSaver.Instance;
         slider.value = mouseSpeedSettingSaver.Speed;
     }
 

@@ -9,14 +9,14 @@ public class SettingSingleton : MonoBehaviourSingleton<SettingSingleton> {
 
     public void Save()
     {
-        MonoBehaviourSingleton<SaveManager>.Instance.Save(SettingSaveFile);
+        SaveManager.Instance.Save(SettingSaveFile);
     }
 
     public void Load()
     {
         try
         {
-            MonoBehaviourSingleton<SaveManager>.Instance.Load(SettingSaveFile);
+            SaveManager.Instance.Load(SettingSaveFile);
         }catch{}
     }
 }

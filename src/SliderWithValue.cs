@@ -10,7 +10,7 @@ public class SliderWithValue : MonoBehaviour
     SoundSettingSaver soundSettingSaver;
     void Start()
     {
-        soundSettingSaver = MonoBehaviourSingleton<SoundSettingSaver>.Instance;
+        soundSettingSaver = SoundSettingSaver.Instance;
         slider.value = soundSettingSaver.GetVolume(key);
     }
 

@@ -51,16 +51,16 @@ public class DoorSaveManager : MonoBehaviourSingleton<DoorSaveManager>, ISaveabl
 
     public PersistData Save()
     {
-        var persisteData = new PersistData();
+        var persistData = new PersistData();
 
-        persisteData.SetInt("number_of_doors", this.doorStates.Count);
+        persistData.SetInt("number_of_doors", this.doorStates.Count);
 
         for (int i = 0; i < this.doorStates.Count; i++) {
             bool isOpen = this.doorStates[i];
-            persisteData.SetBool(i.ToString(), isOpen);
+            persistData.SetBool(i.ToString(), isOpen);
         }
 
-        return persisteData;
+        return persistData;
     }
 
     public void Load(PersistData data)
@@ -104,7 +104,7 @@ public class DoorSaveManager : MonoBehaviourSingleton<DoorSaveManager>, ISaveabl
     public List<bool> LoadDoors()
     {
         if (!this.IsHaveSave() || !isLoadSave) {
-            return new List<bool>(); ;
+            return new List<bool>();
         }
 
         SaveManager.Instance.Load(DoorSaveManager.saveFile, new ISaveable[] { this });

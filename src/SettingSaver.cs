@@ -5,9 +5,9 @@ public class SettingSaver : MonoBehaviour
 
     private MouseSpeedSettingSaver mouseSpeedSaver;
 
-    private SoundSettingSaver soundSetterSaver;
+    private SoundSettingSaver soundSettingSaver;
 
-    private ISaveable[] soundSaver;
+    private ISaveable[] settingSavers;
 
 
     [SerializeField]
@@ -21,12 +21,12 @@ public class SettingSaver : MonoBehaviour
     void Start()
     {
         mouseSpeedSaver = FindObjectOfType<MouseSpeedSettingSaver>();
-        soundSetterSaver = FindObjectOfType<SoundSettingSaver>();
+        soundSettingSaver = FindObjectOfType<SoundSettingSaver>();
 
 
-        soundSaver = new ISaveable[] {
+        settingSavers = new ISaveable[] {
             mouseSpeedSaver,
-            soundSetterSaver
+            soundSettingSaver
         };
 
 
@@ -37,12 +37,12 @@ public class SettingSaver : MonoBehaviour
 
     public void Save()
     {
-        SaveManager.Instance.Save(this.saveFile, soundSaver);
+        SaveManager.Instance.Save(this.saveFile, settingSavers);
     }
 
     public void Load()
     {
-        SaveManager.Instance.Load(this.saveFile, soundSaver);
+        SaveManager.Instance.Load(this.saveFile, settingSavers);
     }
 
 }

@@ -6,7 +6,7 @@ using Xunit;
 public class DoorTests : SceneTest
 {
     [Fact]
-    public void J08_SlideDoorMovesAtItsSpeed_SnapsOpen_AndCloses()
+    public void SlideDoorMovesAtItsSpeed_SnapsOpen_AndCloses()
     {
         var door = Door("Door");
 
@@ -68,7 +68,7 @@ public class DoorTests : SceneTest
     }
 
     [Fact]
-    public void J07_DoorStatesComeBackWhenHostingTheSavedGame()
+    public void DoorStatesComeBackWhenHostingTheSavedGame()
     {
         Managers();
         var noSave = new List<string>();

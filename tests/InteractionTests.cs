@@ -21,7 +21,7 @@ public class InteractionTests : SceneTest
     }
 
     [Fact]
-    public void J09_PasswordPanel_RightAndWrongPassword()
+    public void PasswordPanel_RightAndWrongPassword()
     {
         var text = MessageUI();
         var sound = Sounds("Correct").GetComponent<AudioSource>();
@@ -66,7 +66,7 @@ public class InteractionTests : SceneTest
     }
 
     [Fact]
-    public void J17_ShowTextWhenLook_ThroughTheInteractor()
+    public void ShowTextWhenLook_ThroughTheInteractor()
     {
         var text = MessageUI();
         var look = Interactable<ShowTextWhenLook>("Sign", "message", "A clue");

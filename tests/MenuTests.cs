@@ -39,7 +39,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J04_MouseSpeedFollowsTheSlider_AndComesBackInANewRun()
+    public void MouseSpeedFollowsTheSlider_AndComesBackInANewRun()
     {
         var scene = Pause();
 
@@ -55,7 +55,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J24_PauseMenuAndScenes()
+    public void PauseMenuAndScenes()
     {
         Engine.sceneNames = new[] { "Home", "Lobby", "Puzzle" };
         SceneManager.LoadScene(2);
@@ -124,7 +124,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J05_SoundSettingsReachTheMixer_AndComeBack()
+    public void SoundSettingsReachTheMixer_AndComeBack()
     {
         var mixer = new AudioMixer("Master", "Music");
         Build<SaveManager>("SaveManager");
@@ -159,7 +159,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J06_DisplaySettings()
+    public void DisplaySettings()
     {
         Screen.SetResolution(1920, 1080, true);
         QualitySettings.SetQualityLevel(2);
@@ -190,7 +190,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void J25_SoundsByName()
+    public void SoundsByName()
     {
         var audio = Sounds("Correct", "Wind");
         var sources = audio.GetComponents<AudioSource>();

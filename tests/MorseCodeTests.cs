@@ -10,7 +10,7 @@ public class MorseCodeTests : SceneTest
     }
 
     [Fact]
-    public void J13_EmitterSendsEachCharacterToTheLightOnItsObject()
+    public void EmitterSendsEachCharacterToTheLightOnItsObject()
     {
         var gameObject = new GameObject("Lamp");
         gameObject.SetActive(false);

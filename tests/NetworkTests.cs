@@ -11,7 +11,7 @@ using Xunit;
 public class NetworkTests : SceneTest
 {
     [Fact]
-    public void J19_HostAndJoin()
+    public void HostAndJoin()
     {
         var manager = NetworkManager();
         var hostMenu = Build<HostMenu>("HostMenu");
@@ -47,7 +47,7 @@ public class NetworkTests : SceneTest
     }
 
     [Fact]
-    public void J20_Player()
+    public void Player()
     {
         var camera = new GameObject("Camera");
         var model = new GameObject("Model");
@@ -87,7 +87,7 @@ public class NetworkTests : SceneTest
     }
 
     [Fact]
-    public void J21_FormRelay()
+    public void FormRelay()
     {
         Sounds("Correct");
         var manager = NetworkManager();
@@ -118,7 +118,7 @@ public class NetworkTests : SceneTest
     }
 
     [Fact]
-    public void J22_NetworkMessagesRoundTrip()
+    public void NetworkMessagesRoundTrip()
     {
         Engine.Tick(0.02f);
         var payload = new ArraySegment<byte>(new byte[] { 9, 8, 7, 6 }, 1, 2);

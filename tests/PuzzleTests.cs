@@ -6,7 +6,7 @@ using Xunit;
 public class PuzzleTests : SceneTest
 {
     [Fact]
-    public void J11_SeveralFormsPassOnlyWhenAnsweredWithinTimeout()
+    public void SeveralFormsPassOnlyWhenAnsweredWithinTimeout()
     {
         Sounds("Correct");
         Host();
@@ -41,7 +41,7 @@ public class PuzzleTests : SceneTest
     }
 
     [Fact]
-    public void J12_ChangingNumberReachesTextAndBypassForms()
+    public void ChangingNumberReachesTextAndBypassForms()
     {
         Sounds("Correct");
         Host();
@@ -83,7 +83,7 @@ public class PuzzleTests : SceneTest
     }
 
     [Fact]
-    public void J15_RoomsVisitedInOrder()
+    public void RoomsVisitedInOrder()
     {
         var order = Build<VisitRoomOrder>("Order", "hashOrder", "ABC", "maxSequence", 3);
         int successes = 0;

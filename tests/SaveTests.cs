@@ -6,7 +6,7 @@ using Xunit;
 public class SaveTests : SceneTest
 {
     [Fact]
-    public void J01_SaveAndLoadBinary()
+    public void SaveAndLoadBinary()
     {
         Build<SaveManager>("SaveManager");
         var crate = Build<ExampleSavingScript>("Crate");
@@ -30,7 +30,7 @@ public class SaveTests : SceneTest
     }
 
     [Fact]
-    public void J02_SaveAndLoadThroughPlayerPrefs()
+    public void SaveAndLoadThroughPlayerPrefs()
     {
         var manager = Build<SaveManager>("SaveManager");
         var mouse = Build<MouseSpeedSettingSaver>("Mouse");
@@ -52,7 +52,7 @@ public class SaveTests : SceneTest
     }
 
     [Fact]
-    public void J03_SaveOneObject()
+    public void SaveOneObject()
     {
         Build<SaveManager>("SaveManager");
         var target = Build<ExampleSavingScript>("Target");

@@ -24,7 +24,7 @@ public class WebTests : SceneTest
     }
 
     [Fact]
-    public void J10_AnswersOverAWebSocket()
+    public void AnswersOverAWebSocket()
     {
         string uri = "ws://127.0.0.1:" + FreePort();
         var server = new WebSocketServer(uri);
@@ -106,7 +106,7 @@ public class WebTests : SceneTest
     }
 
     [Fact]
-    public void J18_WebRequestSendsThePasswordHeader_AndLogsTheBody()
+    public void WebRequestSendsThePasswordHeader_AndLogsTheBody()
     {
         string prefix = "http://127.0.0.1:" + FreePort() + "/";
         var headers = new List<string>();

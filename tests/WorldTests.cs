@@ -9,7 +9,7 @@ using Xunit;
 public class WorldTests : SceneTest
 {
     [Fact]
-    public void J14_MazeIsPerfect_AndTheRendererDrawsIt()
+    public void MazeIsPerfect_AndTheRendererDrawsIt()
     {
         const int width = 6, height = 4;
         var maze = MazeGenerator.Generate(width, height);
@@ -43,7 +43,7 @@ public class WorldTests : SceneTest
     }
 
     [Fact]
-    public void J16_ClockTrigger()
+    public void ClockTrigger()
     {
         while (DateTime.Now.Second == 59) {
             Thread.Sleep(100);
@@ -70,7 +70,7 @@ public class WorldTests : SceneTest
     }
 
     [Fact]
-    public void J17_TriggerHelpers()
+    public void TriggerHelpers()
     {
         var player = Tagged("Player").transform;
         var box = Tagged("Box").transform;
@@ -104,7 +104,7 @@ public class WorldTests : SceneTest
     }
 
     [Fact]
-    public void J23_PageRouter()
+    public void PageRouter()
     {
         var pages = new[] { new GameObject("Board"), new GameObject("Host"), new GameObject("Join") }.ToList();
         var router = Build<SimpleUIRouter>("Router", "pages", pages, "defaultPage", "Board");
